@@ -32,6 +32,8 @@ public class LevelManager : MonoBehaviour {
 	{
 		Debug.Log("enabled called");
 		Level.levelCompletedEvent += levelComplete;
+		LevelObject.Objective_triggered += objectiveTriggerCallBack;
+		LevelObject.Objective_Complete += ObjectiveCompletedCallBack;
 	}
 	
 	void ActivateCurrentLevel()
@@ -94,6 +96,8 @@ public class LevelManager : MonoBehaviour {
 
 	void OnDisable(){
 		Level.levelCompletedEvent -= levelComplete;
+		LevelObject.Objective_triggered -= objectiveTriggerCallBack;
+		LevelObject.Objective_Complete -= ObjectiveCompletedCallBack;
 	}
 
 
@@ -104,8 +108,8 @@ public class LevelManager : MonoBehaviour {
 		return currentLevel;
 	}
 
-	public DriveScript GetCurrentVehical(){
-		return veichleManager.getCurrentVeichle().GetComponent<DriveScript>();
+	public SimpleDriveScript GetCurrentVehical(){
+		return veichleManager.getCurrentVeichle().GetComponent<SimpleDriveScript>();
 	}
 	
 }
