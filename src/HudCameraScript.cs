@@ -468,6 +468,7 @@ public class HudCameraScript : MonoBehaviour {
     }
     public void animateTruckForEnd()
     {
+        loadNextLevel();
     }
     public void animateTruck()
     {

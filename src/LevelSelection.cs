@@ -100,8 +100,13 @@ public class LevelSelection : MonoBehaviour {
 			}
 		}
 		CheckLevelStatus();
+		IAPPlugin.onPurchaseSuccessfullEvent += StoreSuccessfullPurchaseEventListener;
 	}
 	
+	void OnDestroy()
+	{
+		IAPPlugin.onPurchaseSuccessfullEvent -= StoreSuccessfullPurchaseEventListener;
+	}
 	
 	public void CheckLevelStatus()
 	{
@@ -197,6 +202,7 @@ public class LevelSelection : MonoBehaviour {
 	public void SelectButton_OnClick(GameObject sender)
 	{
 		ButtonSoundObject.GetComponent<AudioSource>().Play();
+		PlayerPrefs.SetInt("Level", GameConstants.levelNo + 1);
 		Application.LoadLevel("Game");
 	}
 	public void BackButton_OnClick(GameObject sender)

@@ -16,7 +16,7 @@ public class SceneSwitcher : MonoBehaviour {
 		LevelSelectionScene.SetActive (false);
 
 		CarSelectionScene.SetActive (false);
-		ModeSelectionScene.SetActive (false);
+		ModeSelectionScene.SetActive (true);
 
 	}
 

@@ -11,6 +11,12 @@ public class SetArrowTarget : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
+		GameObject level = levelManager.getCurrentLevel();
+		if (level != null && level.GetComponent<LinkedLevels>() != null) {
+			GameObject objective = level.GetComponent<LinkedLevels>().getCurrentObjective();
+			if (objective != null) {
+				arrowScipt.target = objective.transform;
+			}
+		}
 	}
 }

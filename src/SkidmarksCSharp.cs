@@ -41,7 +41,7 @@ public class SkidmarksCSharp : MonoBehaviour {
 	
 	
 	// Add a new skidmark
-	int AddSkidMark ( Vector3 pos , Vector3 normal , float intensity , int lastIndex  ){
+	public int AddSkidMark ( Vector3 pos , Vector3 normal , float intensity , int lastIndex  ){
 		
 		if (intensity > 1) {
 			intensity = 1;
