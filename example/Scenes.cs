@@ -247,7 +247,7 @@ public static class Scenes
             GameObject p = Obj("PickPoint" + k, mission, 0, 0, 20 * k, active: k == 1);
             PickPointObjective o = p.AddComponent<PickPointObjective>();
             o.ObjectTag = "CarCollider";
-            o.ObjectiveText = "Objective: reach point " + (k + 1);
+            o.ObjectiveText = k == count ? "Objective: done" : "Objective: reach point " + (k + 1);
             o.isLastObjective = k == count;
             BoxCollider box = p.AddComponent<BoxCollider>();
             box.isTrigger = true;
