@@ -13,9 +13,9 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum KeyCode { None, Escape }
+    public enum TouchPhase { Began, Ended }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public struct Touch
     {
