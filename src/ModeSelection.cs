@@ -31,6 +31,8 @@ public class ModeSelection : MonoBehaviour {
 		ButtonSoundObject.GetComponent<AudioSource> ().Play ();
 		
 		GameConstants.CurrentGameMode = GameMode.FreeMode;
+		if (PlayerPrefs.GetInt("Truck") == 0) PlayerPrefs.SetInt("Truck", 1);
+		if (PlayerPrefs.GetInt("Level") == 0) PlayerPrefs.SetInt("Level", 1);
 		Application.LoadLevel("Game");
 		
 	}
