@@ -194,7 +194,6 @@ public class HudCameraScript : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        loadNextLevelAfterDelay = false;
 
         gameCalculation();
         if (loadNextLevelAfterDelay)
