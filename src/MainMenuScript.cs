@@ -64,6 +64,7 @@ public class MainMenuScript : MonoBehaviour
         playButton.GetComponent<DialogButton>().TouchDown_Click_Event += PlayButton_OnClickListener;
         feedbackButton.GetComponent<DialogButton>().TouchDown_Click_Event += FeedbackButton_OnClickListener;
         moreappsButton.GetComponent<DialogButton>().TouchDown_Click_Event += MoreButton_OnClickListener;
+        removeAds.GetComponent<DialogButton>().TouchDown_Click_Event += removeAds_OnClickListener;
 
         exitDialogYesButton.GetComponent<DialogButton>().TouchDown_Click_Event += Exit_YesButton_OnClickListener;
         exitDialogNoButton.GetComponent<DialogButton>().TouchDown_Click_Event += Exit_NoButton_OnClickListener;
