@@ -343,10 +343,17 @@ public class GameplayTests : EngineTest
         h.checkLevelCompleteFlags();
         Assert.False(t.isTargetAchieved);
         Assert.Equal("", PlayerPrefs.GetString("GameOver"));
+        Frames(60);
+        Assert.Equal("Game", Application.loadedLevelName);
         t.updateCount();
         Frames(1);
         h.checkLevelCompleteFlags();
         Assert.True(t.isTargetAchieved);
+        Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
+        Frames(40);
+        Assert.Equal("Game", Application.loadedLevelName);
+        Frames(20);
+        Assert.Equal("Game Over", Application.loadedLevelName);
         Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
     }
 

@@ -12,6 +12,9 @@ public class MenuTests : EngineTest
         Assert.Contains("screen MainMenu", output.ToString());
         Assert.True(Active("RemoveAdsButton"));
         Assert.False(Active("RestoreButton"));
+        Click("RemoveAdsButton");
+        Assert.True(Get<AudioSource>("MainMenu").isPlaying);
+        Assert.Contains("Remove Ads called", output.ToString());
         Click("MoreAppsButton");
         Click("FeedbackButton");
         Assert.Contains("more-apps", output.ToString());
@@ -116,11 +119,20 @@ public class MenuTests : EngineTest
         Assert.False(Active("ModeSelectionScene"));
 
         Load("Truck Selection");
-        PlayerPrefs.SetInt("Truck", 1);
-        PlayerPrefs.SetInt("Level", 1);
         Click("FreeModeButton");
         Assert.Equal(GameMode.FreeMode, GameConstants.CurrentGameMode);
         Assert.Equal("Game", Application.loadedLevelName);
+        Frames(2);
+        Assert.True(Active("Truck1"));
+        Assert.Contains("activating level number:1", output.ToString());
+        Assert.DoesNotContain("Exception", output.ToString());
+
+        PlayerPrefs.SetInt("Truck", 3);
+        PlayerPrefs.SetInt("Level", 2);
+        Load("Truck Selection");
+        Click("FreeModeButton");
+        Assert.Equal(3, PlayerPrefs.GetInt("Truck"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Level"));
         GameConstants.CurrentGameMode = GameMode.CareerMode;
     }
 
