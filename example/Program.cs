@@ -112,7 +112,10 @@ public static class Program
     {
         TextMesh text = go.GetComponent<TextMesh>();
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+        WheelCollider wheel = go.GetComponent<WheelCollider>();
         Console.WriteLine("  " + go.name + ": active " + go.activeInHierarchy + ", position " + go.transform.position
+            + ", rotation " + go.transform.eulerAngles + ", scale " + go.transform.localScale
+            + (wheel != null ? ", motor torque " + wheel.motorTorque + ", brake torque " + wheel.brakeTorque : "")
             + (text != null ? ", text \"" + text.text + "\"" : "")
             + (sprite != null && sprite.sprite != null ? ", sprite " + sprite.sprite.name : ""));
     }

@@ -194,8 +194,9 @@ public static class Scenes
         GameObject strip = Text("ObjectiveStrip", hud, 0, 5);
         strip.AddComponent<Animation>();
         strip.AddComponent<ObjectiveStrip>().textMesh = strip.GetComponent<TextMesh>();
-        lm.arrowScript = Obj("Arrow", null, 0, 2, 0).AddComponent<Arrow>();
+        // The arrow's target is set before the arrow turns in the same frame.
         SetArrowTarget arrowTarget = Obj("ArrowTarget", null).AddComponent<SetArrowTarget>();
+        lm.arrowScript = Obj("Arrow", null, 0, 2, 0).AddComponent<Arrow>();
         arrowTarget.arrowScipt = lm.arrowScript;
         arrowTarget.levelManager = lm;
         h.OutSideCamera = Obj("OutsideCamera", null, 0, 3, -6, active: false);
