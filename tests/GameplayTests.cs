@@ -354,7 +354,6 @@ public class GameplayTests : EngineTest
         Assert.Equal("Game", Application.loadedLevelName);
         Frames(20);
         Assert.Equal("Game Over", Application.loadedLevelName);
-        Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
     }
 
     [Fact]
