@@ -178,12 +178,12 @@ public class LevelController : MonoBehaviour
     }
 
     /// <summary>
-    /// Keyed on currentLevel as stored. Any value outside 0–14 leaves texts unchanged, which is
-    /// null if nothing set it before.
+    /// Keyed on currentLevel-1, as the levels are. Any level outside 1–15 leaves texts unchanged,
+    /// which is null if nothing set it before.
     /// </summary>
     public void initTexts()
     {
-        switch (currentLevel)
+        switch (currentLevel - 1)
         {
             case 0:
                 texts = new String[1];

@@ -374,9 +374,9 @@ public class GameplayTests : EngineTest
         Assert.True(lc.isComplete);
 
         lc.initTexts();
-        Assert.Equal("Drive to Fuel Station to Deliver Fuel", lc.getNextText());
+        Assert.Equal("Drive to Fuel Depot to Get Fuel", lc.getNextText());
         Assert.Equal("", lc.getNextText());
-        Assert.Equal("Drive to Fuel Station to Deliver Fuel", lc.getCurrentText());
+        Assert.Equal("Drive to Fuel Depot to Get Fuel", lc.getCurrentText());
     }
 
     [Fact]
