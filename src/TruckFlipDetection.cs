@@ -29,7 +29,7 @@ public class TruckFlipDetection : MonoBehaviour {
 
 				if (hit.collider.gameObject.tag == "Street" || hit.collider.gameObject.tag == "Grass") {
 					startTimer.Stop ();
-					transform.rotation = new Quaternion(0f,0f,0f,0);
+					transform.rotation = new Quaternion(0f,0f,0f,1);
 					transform.position = new Vector3(transform.position.x,transform.position.y + 10f ,transform.position.z);
 				}
 			}
