@@ -37,7 +37,7 @@ public class GarbageTruckAnimation : MonoBehaviour
 	{
 		if (this.lowerLifterStand)
 		{
-			float lifterStep = this.lifter.transform.rotation.x - Time.deltaTime * this.lifterAngle;
+			float lifterStep = -Time.deltaTime * this.lifterAngle;
 			if (this.lifter.transform.rotation.eulerAngles.x > 270f)
 			{
 				this.lifter.transform.Rotate(Vector3.right, lifterStep);
@@ -50,7 +50,7 @@ public class GarbageTruckAnimation : MonoBehaviour
 		}
 		else if (this.lifterStandLowered && this.lowerShutter)
 		{
-			float shutterStep = this.shutter.transform.rotation.x + Time.deltaTime * this.shutterAngle;
+			float shutterStep = Time.deltaTime * this.shutterAngle;
 			Debug.Log("Shutter Angle : " + this.shutter.transform.eulerAngles.x);
 			if (this.shutter.transform.rotation.eulerAngles.x < 100f || this.shutter.transform.rotation.eulerAngles.x > 331f)
 			{
@@ -64,7 +64,7 @@ public class GarbageTruckAnimation : MonoBehaviour
 		}
 		else if (this.lowerTruckBody || this.shutterLowered)
 		{
-			float bodyStep = this.body.transform.rotation.x - Time.deltaTime * this.truckBodyAngle;
+			float bodyStep = -Time.deltaTime * this.truckBodyAngle;
 			Debug.Log("TruckBody Angle : " + this.body.transform.eulerAngles.x);
 			if (this.body.transform.rotation.eulerAngles.x > 300f)
 			{

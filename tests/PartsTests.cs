@@ -33,7 +33,7 @@ public class PartsTests : EngineTest
         Assert.Equal(0f, flipped.transform.position.y);
         Frames(10);
         Assert.Equal(10f, flipped.transform.position.y);
-        Assert.Equal(new Quaternion(0, 0, 0, 0), flipped.transform.rotation);
+        Assert.Equal(Quaternion.identity, flipped.transform.rotation);
         Assert.Equal(0f, upright.transform.position.y);
     }
 
@@ -51,6 +51,8 @@ public class PartsTests : EngineTest
             g.body.transform.eulerAngles = new Vector3(350, 0, 0);
             g.lifterAngle = g.shutterAngle = g.truckBodyAngle = 30;
         });
+        Frames(1);
+        Assert.Equal(297f, g.lifter.transform.eulerAngles.x, 2);
         int shutterFrom = -1, bodyFrom = -1;
         for (int frame = 1; frame < 3000 && bodyFrom < 0; frame++)
         {
