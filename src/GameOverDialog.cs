@@ -12,6 +12,9 @@ public class GameOverDialog : MonoBehaviour {
     private GameObject caption_failed;
     private GameObject caption_levelcomplete;
     private GameObject timeupObject;
+    private Vector3 HomeButtonScaleOld;
+    private Vector3 RestartButtonScaleOld;
+    private Vector3 NextButtonScaleOld;
 	
 	private void OnEnable() {
         if(timeupObject != null)
@@ -26,6 +29,9 @@ public class GameOverDialog : MonoBehaviour {
 		HomeButton = transform.FindChild("MenuButton").GetComponent<DialogButton>();
 		RestartButton = transform.FindChild("RestartButton").GetComponent<DialogButton>();
 		NextButton = transform.FindChild("NextButton").GetComponent<DialogButton>();
+		HomeButtonScaleOld = HomeButton.transform.localScale;
+		RestartButtonScaleOld = RestartButton.transform.localScale;
+		NextButtonScaleOld = NextButton.transform.localScale;
 
 
         caption_failed = transform.FindChild("caption_failed").gameObject;
@@ -101,6 +107,9 @@ public class GameOverDialog : MonoBehaviour {
 		HomeButton.transform.localScale = new Vector3(0,0,1);
 		RestartButton.transform.localScale = new Vector3(0,0,1);
 		NextButton.transform.localScale = new Vector3(0,0,1);
+		iTween.ScaleTo(HomeButton.gameObject, iTween.Hash("x", HomeButtonScaleOld.x, "y", HomeButtonScaleOld.y, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.ScaleTo(RestartButton.gameObject, iTween.Hash("x", RestartButtonScaleOld.x, "y", RestartButtonScaleOld.y, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.ScaleTo(NextButton.gameObject, iTween.Hash("x", NextButtonScaleOld.x, "y", NextButtonScaleOld.y, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
 	}
 	
 }

@@ -56,6 +56,8 @@ public class DialogTests : EngineTest
         d.SetActive(false);
         d.SetActive(true);
         Assert.Equal(new Vector3(0, 0, 1), d.HomeButton.transform.localScale);
+        Frames(6);
+        Assert.Equal(Vector3.one, d.RestartButton.transform.localScale);
     }
 
     [Fact]
