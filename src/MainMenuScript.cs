@@ -100,9 +100,9 @@ public class MainMenuScript : MonoBehaviour
     {
         
 
-        // GetKey stays true on every frame the key is held, so the dialog and the interstitial
-        // call repeat for each of those frames.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so the dialog and the
+        // interstitial call come once a press.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
 
             // Sets normal speed back, since dialogDown lowers it to 0.2.

@@ -28,12 +28,13 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static readonly List<Touch> touches = new List<Touch>();
         static readonly bool[] held = new bool[3], wasHeld = new bool[3];
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), wasKeys = new HashSet<KeyCode>();
 
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return held[button] && !wasHeld[button]; }
         public static bool GetMouseButtonUp(int button) { return !held[button] && wasHeld[button]; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !wasKeys.Contains(key); }
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
 
@@ -45,7 +46,12 @@ namespace UnityEngine
             else keys.Remove(key);
         }
 
-        internal static void EndFrame() { Array.Copy(held, wasHeld, held.Length); }
+        internal static void EndFrame()
+        {
+            Array.Copy(held, wasHeld, held.Length);
+            wasKeys.Clear();
+            wasKeys.UnionWith(keys);
+        }
     }
 
     public static class PlayerPrefs
