@@ -15,7 +15,7 @@ public class PickPointObjective : LevelObject {
 	}
 
 	void OnTriggerEnter(Collider collidedObject){
-		if(next!=null){
+		if(next!=null && collidedObject.tag==ObjectTag){
 			next.SetActive(true);
 		}
 		if(collidedObject.tag==ObjectTag){
