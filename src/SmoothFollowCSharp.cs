@@ -27,7 +27,7 @@ public class SmoothFollowCSharp : MonoBehaviour
         // The target is looked up again each frame, so the camera follows whichever object is
         // tagged cam right now.
         tempObj = GameObject.FindGameObjectWithTag("cam");
-        target = tempObj.transform;
+        target = tempObj ? tempObj.transform : null;
 
         // Early out if we don't have a target
         if (!target)
