@@ -69,8 +69,8 @@ public class SkidmarksCSharp : MonoBehaviour {
 
 			if (last.lastIndex == -1) {
 				last.tangent = curr.tangent;
-				last.posl = curr.pos + tangent * markWidth * 0.5f;
-				last.posr = curr.pos - tangent * markWidth * 0.5f;
+				last.posl = last.pos + tangent * markWidth * 0.5f;
+				last.posr = last.pos - tangent * markWidth * 0.5f;
 			}
 
 
