@@ -139,6 +139,7 @@ public class HudCameraScript : MonoBehaviour {
         totalTime = mytime;
 
         timeBarValue = timeBar.transform.localScale.x;
+        checkListDialogOldPosition = checkListDialog.transform.position;
         Debug.Log("Time Bar value " + timeBarValue);
 
         consumeLifeFlag = true;
