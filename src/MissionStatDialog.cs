@@ -21,6 +21,7 @@ public class MissionStatDialog : MonoBehaviour {
     TextMesh text_next;
     TextMesh text_current_caption;
     TextMesh text_next_caption;
+    string CurrentObjectiveCaptionOld;
 
     public event Action<GameObject> OnCompleteEvent;
     //audio objective
@@ -57,6 +58,7 @@ public class MissionStatDialog : MonoBehaviour {
 
         text_current_caption = CurrentObjectiveSprite.transform.FindChild("text_caption").GetComponent<TextMesh>();
         text_next_caption = NextObjectiveSprite.transform.FindChild("text_caption").GetComponent<TextMesh>();
+        CurrentObjectiveCaptionOld = text_current_caption.text;
         
 
         Reset();
@@ -77,6 +79,7 @@ public class MissionStatDialog : MonoBehaviour {
 
         TickSprite.transform.position = TickSpritePositionOld;
         TickSprite.transform.localScale = TickSpriteScaleOld;
+        text_current_caption.text = CurrentObjectiveCaptionOld;
         this.TickSprite.SetActive(false);
         CurrentObjectiveSprite.SetActive(false);
         NextObjectiveSprite.SetActive(false);
