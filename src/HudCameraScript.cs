@@ -57,7 +57,7 @@ public class HudCameraScript : MonoBehaviour {
     public bool sleepStation;
 
     private int selectedTruck = 1;
-    private int isListOn = 0;
+    private int isLightOn = 0;
 
     public float mytime;
     public float timeBarValue;
@@ -79,7 +79,7 @@ public class HudCameraScript : MonoBehaviour {
     private AudioSource mAudioSource1;
     private AudioSource mAudioSource2;
 
-    private bool checkListDialogeShown = false;
+    private bool checkListDialogShown = false;
 
 
     public VehicleControl vControl;
@@ -242,7 +242,7 @@ public class HudCameraScript : MonoBehaviour {
                 ray = HudCamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
                 {
-                    touchBegainFunctions(hit);
+                    touchBeginFunctions(hit);
                 }
             }
             if (Input.GetMouseButtonUp(0))
@@ -262,7 +262,7 @@ public class HudCameraScript : MonoBehaviour {
                 {
                     if (touch.phase == TouchPhase.Began)
                     {
-                        touchBegainFunctions(hit);
+                        touchBeginFunctions(hit);
 
                         if (!isPause)
                         {
@@ -300,7 +300,7 @@ public class HudCameraScript : MonoBehaviour {
 
     }
 
-    void touchBegainFunctions(RaycastHit mhit)
+    void touchBeginFunctions(RaycastHit mhit)
     {
 
 
@@ -435,8 +435,7 @@ public class HudCameraScript : MonoBehaviour {
     public void setPrefrences()
     {
         PlayerPrefs.SetInt("Earning", earning);
-        int myTimeInt = (int)totalTime - (int)mytime;
-        PlayerPrefs.SetInt("Time", myTimeInt);
+        PlayerPrefs.SetInt("Time", (int)totalTime - (int)mytime);
         PlayerPrefs.SetString("GameOver", "LevelComplete");
     }
 
@@ -451,16 +450,16 @@ public class HudCameraScript : MonoBehaviour {
         Debug.Log("Start Animation of Truck");
         startTimer.StartTimer();
 
-        outSideCamera = OutSideCamera.activeSelf;
+        outsideCameraWasActive = OutSideCamera.activeSelf;
 
         enableStartObjects(false);
     }
 
-    private bool outSideCamera;
+    private bool outsideCameraWasActive;
     public void enableStartObjects(bool enable)
     {
         Truck.SetActive(enable);
-        if (outSideCamera)
+        if (outsideCameraWasActive)
         {
             OutSideCamera.SetActive(enable);
         }
@@ -609,7 +608,7 @@ public class HudCameraScript : MonoBehaviour {
         isPause = true;
         hudObj.SetActive(false);
         pauseMenu.SetActive(true);
-        if (checkListDialogeShown)
+        if (checkListDialogShown)
         {
             hideCheckListDialog();
         }
@@ -647,14 +646,14 @@ public class HudCameraScript : MonoBehaviour {
     public void lightFunction()
     {
         playLightSound();
-        if (isListOn == 0)
+        if (isLightOn == 0)
         {
             lightButton.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load("2D/GamePlay/HeadlightOn", typeof(Sprite));
 
 
             SelectedTruckLights.SetActive(true);
 
-            isListOn = 1;
+            isLightOn = 1;
         }
         else
         {
@@ -662,7 +661,7 @@ public class HudCameraScript : MonoBehaviour {
 
             SelectedTruckLights.SetActive(false);
 
-            isListOn = 0;
+            isLightOn = 0;
         }
     }
 
@@ -735,12 +734,12 @@ public class HudCameraScript : MonoBehaviour {
     public void showCheckListDialog()
     {
         iTween.MoveTo(checkListDialog, iTween.Hash("y", checkListDialogOldPosition.y + 5f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none,"delay",3.5f, "time", 1f, "oncomplete", "hideCheckListDialog", "oncompletetarget", transform.gameObject));
-        checkListDialogeShown = true;
+        checkListDialogShown = true;
     }
 
     public void hideCheckListDialog()
     {
-        checkListDialogeShown = false;
+        checkListDialogShown = false;
         iTween.MoveTo(checkListDialog, iTween.Hash("y", checkListDialogOldPosition.y - 5f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f, "delay", 1f, "oncomplete", "hideDetectedObject", "oncompletetarget", transform.gameObject));
     }
 
