@@ -63,16 +63,16 @@ public class LevelSelection : MonoBehaviour {
 		
 		LevelLength = GameObject.Find("LevelLength").transform.parent.gameObject;
 
-        unlockNowButton = GameObject.Find("UnlockAllButton").GetComponent<DialogButton>();
-        unlockNowButton.TouchDown_Click_Event += UnlockButtons_onClick;
-
-        unlockAllButton = GameObject.Find("UnlockNowButton").GetComponent<DialogButton>();
+        unlockAllButton = GameObject.Find("UnlockAllButton").GetComponent<DialogButton>();
         unlockAllButton.TouchDown_Click_Event += UnlockButtons_onClick;
+
+        unlockNowButton = GameObject.Find("UnlockNowButton").GetComponent<DialogButton>();
+        unlockNowButton.TouchDown_Click_Event += UnlockButtons_onClick;
 
         LevelText = GameObject.Find("LevelText").GetComponent<TextMesh>();
 		
-		LockedDialog = GameObject.Find("LockedDialog").gameObject;
-		LockedDialogOkButton = GameObject.Find("LockedDialogOkButton").gameObject;
+		LockedDialog = GameObject.Find("LockedDialog");
+		LockedDialogOkButton = GameObject.Find("LockedDialogOkButton");
 		LockedDialogOkButton.GetComponent<DialogButton>().TouchDown_Click_Event +=  LockedDialogOkButton_OnClick;
 		LockedDialog.SetActive(false);
         Transform levelObj;
@@ -112,8 +112,8 @@ public class LevelSelection : MonoBehaviour {
 	{
         if (PlayerPrefs.GetInt("unlocked", 0) == 1)
         {
-            if (unlockNowButton != null) unlockNowButton.gameObject.SetActive(false);
             if (unlockAllButton != null) unlockAllButton.gameObject.SetActive(false);
+            if (unlockNowButton != null) unlockNowButton.gameObject.SetActive(false);
             GameObject[] lockSprites = GameObject.FindGameObjectsWithTag("LockSprite");
             int lockedCount = lockSprites.Length;
             for (int i = 0; i < transform.childCount; i++)
@@ -136,8 +136,8 @@ public class LevelSelection : MonoBehaviour {
         }
 	}
 	
-	private DialogButton unlockNowButton;
 	private DialogButton unlockAllButton;
+	private DialogButton unlockNowButton;
 	
 	public void UnlockButtons_onClick(GameObject sender) {
 		Application.LoadLevel("Store");
@@ -150,8 +150,8 @@ public class LevelSelection : MonoBehaviour {
         Debug.Log("**** Level Selection:  StoreSuccessPurchaseEventListener " + prefix + ".unlockall");
         if (productId == prefix + ".unlockall" || productId == prefix + ".unlockeverything")
         {
-            unlockAllButton.gameObject.SetActive(false);
             unlockNowButton.gameObject.SetActive(false);
+            unlockAllButton.gameObject.SetActive(false);
             PlayerPrefs.SetInt("unlockedlevels", GameConstants.totalLevels);
             PlayerPrefs.SetInt("unlocked", 1);
             PlayerPrefs.Save();
@@ -277,7 +277,6 @@ public class LevelSelection : MonoBehaviour {
 				}
 				else
 				{
-					Vector3 levelPosition = hit.collider.transform.position;
 					HoverSprite.transform.parent = hit.collider.transform ;
 					HoverSprite.transform.localPosition = new Vector3(0, 0, 0);
 					GameConstants.levelNo =(hit.collider.GetComponent<LevelCheck>().tagging);
