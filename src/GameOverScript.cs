@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class GameOverScript : MonoBehaviour
@@ -150,12 +149,12 @@ public class GameOverScript : MonoBehaviour
 		this.earningTxt.transform.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("Earning") + " $";
 		this.totalEarningTxt.transform.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("TotalEarning") + " $";
 		PlayerPrefs.Save();
-		IAPPlugin.onPurchaseSuccessfullEvent += new Action<string>(this.StoreSuccessfullEventListener);
+		IAPPlugin.onPurchaseSuccessfullEvent += this.StoreSuccessfullEventListener;
 	}
 
 	private void OnDestroy()
 	{
-		IAPPlugin.onPurchaseSuccessfullEvent -= new Action<string>(this.StoreSuccessfullEventListener);
+		IAPPlugin.onPurchaseSuccessfullEvent -= this.StoreSuccessfullEventListener;
 	}
 
 	public void IAP(string skuID)
@@ -226,17 +225,7 @@ public class GameOverScript : MonoBehaviour
 		}
 		if (mhit.collider.gameObject == this.dialogNoButton.gameObject)
 		{
-			iTween.MoveTo(this.dialog, iTween.Hash(new object[]
-			{
-				"y",
-				-5f,
-				"easeType",
-				iTween.EaseType.easeInBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
+			iTween.MoveTo(this.dialog, iTween.Hash("y", -5f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
 	}
 }

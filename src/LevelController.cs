@@ -59,7 +59,7 @@ public class LevelController : MonoBehaviour
         }
         firstTimeSet = false;
         currentLevel = PlayerPrefs.GetInt("Level");
-        hudCameraScript = (HudCameraScript)hudCamera.gameObject.GetComponent("HudCameraScript");
+        hudCameraScript = hudCamera.GetComponent<HudCameraScript>();
         initLevels();
         // The truck is placed from this child, so each level needs a child named exactly
         // "StartPosition".

@@ -139,7 +139,7 @@ public class SimpleDriveScript : MonoBehaviour
 
     WheelCollider GetCollider(int n)
     {
-        return (WheelCollider)wheels[n].transform.gameObject.GetComponent("WheelCollider");
+        return wheels[n].GetComponent<WheelCollider>();
     }
     public void playLifterSound()
     {

@@ -29,8 +29,8 @@ public class Timer
 		start_paused_seconds = 0;
 		paused_seconds = 0;
 		isPaused = false;
-		start = (double)Time.timeSinceLevelLoad;
-		startTime =  0; ;
+		start = Time.timeSinceLevelLoad;
+		startTime =  0;
 		toggleCounter = 0;
 	}
 	
@@ -58,7 +58,7 @@ public class Timer
 		
 		ResetTimer();
 		startTime = 0;
-		start = (double)Time.timeSinceLevelLoad;
+		start = Time.timeSinceLevelLoad;
 		isStarted = true;
 		isPaused = false;
 	}
@@ -68,7 +68,7 @@ public class Timer
 	/// paused span counts as elapsed.
 	/// </summary>
 	public void pause(){
-		start_paused_seconds = (double)Time.timeSinceLevelLoad;	
+		start_paused_seconds = Time.timeSinceLevelLoad;	
 		isPaused = true; 
 	}
 	

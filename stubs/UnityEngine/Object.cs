@@ -97,15 +97,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>By type name: the component whose type, or one of its base types, has that name.</summary>
-        public Component GetComponent(string typeName)
-        {
-            foreach (Component c in components)
-                for (Type t = c.GetType(); t != null; t = t.BaseType)
-                    if (!c.destroyed && t.Name == typeName) return c;
-            return null;
-        }
-
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
@@ -161,7 +152,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(string typeName) { return gameObject.GetComponent(typeName); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
         internal virtual Component CloneFor(GameObject owner)
