@@ -146,35 +146,32 @@ public class SimpleDriveScript : MonoBehaviour
         // All sounds share the one AudioSource added in Start. Each play replaces the current
         // clip, and either stop method stops whatever is playing.
         AudioSource audio = GetComponent<AudioSource>();
-        var _clip = Resources.Load<AudioClip>("Sounds/Hydraulic Lift Up");
-        audio.clip = _clip;
-        audio.GetComponent<AudioSource>().Play();
+        audio.clip = Resources.Load<AudioClip>("Sounds/Hydraulic Lift Up");
+        audio.Play();
     }
     public void stopLifterSound()
     {
         AudioSource audio = GetComponent<AudioSource>();
-        audio.GetComponent<AudioSource>().Stop();
+        audio.Stop();
     }
     public void playReverseSound()
     {
         AudioSource audio = GetComponent<AudioSource>();
         audio.enabled = true;
-        var _clip = Resources.Load<AudioClip>("Sounds/Truck Reversing Sound Effect");
-        audio.clip = _clip;
-        audio.GetComponent<AudioSource>().Play();
+        audio.clip = Resources.Load<AudioClip>("Sounds/Truck Reversing Sound Effect");
+        audio.Play();
     }
 
     public void stopReverseSound()
     {
         AudioSource audio = GetComponent<AudioSource>();
-        audio.GetComponent<AudioSource>().Stop();
+        audio.Stop();
     }
     public void playGarbageSound()
     {
         AudioSource audio = GetComponent<AudioSource>();
-        var _clip = Resources.Load<AudioClip>("Sounds/garbageSound");
-        audio.clip = _clip;
-        audio.GetComponent<AudioSource>().Play();
+        audio.clip = Resources.Load<AudioClip>("Sounds/garbageSound");
+        audio.Play();
     }
 
     public void loadNextLevel()

@@ -25,13 +25,12 @@ public class TargetObjectives : MonoBehaviour {
 		Debug.Log ("Current Level " + currentLevel);
 		if (currentLevel > 0 && currentLevel <= transform.childCount) {
 		
-			GameObject tcont = null;
-			tcont = transform.GetChild (currentLevel - 1).gameObject;
-			tcont.SetActive (true);
-			childrenCount = tcont.transform.childCount;
+			GameObject levelTargets = transform.GetChild (currentLevel - 1).gameObject;
+			levelTargets.SetActive (true);
+			childrenCount = levelTargets.transform.childCount;
 			children = new GameObject[childrenCount];
 			for (int i = 0; i < childrenCount; i++) {
-				children [i] = tcont.transform.GetChild (i).gameObject;
+				children [i] = levelTargets.transform.GetChild (i).gameObject;
 
 			}
 		}
