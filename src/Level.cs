@@ -11,7 +11,7 @@ public class Level : MonoBehaviour
     protected void  Start()
 	{
         Debug.Log("Level--> Start ()");
-        initilize();
+        initialize();
 			
         
     }
@@ -22,7 +22,7 @@ public class Level : MonoBehaviour
         
     }
 
-    void initilize()
+    void initialize()
     {
         Debug.Log("Levels Are being initilized");
 

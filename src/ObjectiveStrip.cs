@@ -61,7 +61,7 @@ public class ObjectiveStrip : MonoBehaviour {
 
 	void OnEnable()
 	{
-		LevelObject.Objective_Complete += showObjecitvieComplete;
+		LevelObject.Objective_Complete += showObjectiveComplete;
 	}
 
 	// Update is called once per frame
@@ -69,7 +69,7 @@ public class ObjectiveStrip : MonoBehaviour {
 	
 	}
 
-	private void showObjecitvieComplete(GameObject objective)
+	private void showObjectiveComplete(GameObject objective)
 	{
 
 		LevelObject levelObject = objective.GetComponent<LevelObject>();
@@ -101,7 +101,7 @@ public class ObjectiveStrip : MonoBehaviour {
 	}
 
     void OnDisable() {
-        LevelObject.Objective_Complete -= showObjecitvieComplete;
+        LevelObject.Objective_Complete -= showObjectiveComplete;
         GetComponent<Animation>().Stop();
     }
     public void stipHidden() {

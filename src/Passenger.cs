@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public class Passenger : MonoBehaviour {
-	bool starWalking;
+	bool isWalking;
 	bool isDropped;
 	GameObject target;
 
@@ -14,7 +14,7 @@ public class Passenger : MonoBehaviour {
 	}
 
 	public void  Walk (GameObject target_) {
-		starWalking = true;
+		isWalking = true;
 		GetComponent<Animation>().Play("Walk");
         target = target_;
 	}
@@ -32,13 +32,12 @@ public class Passenger : MonoBehaviour {
 			}
 			transform.Translate(0f,0f,0.04f);
 		}
-		if (starWalking) {
-		    Vector3 car = new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z);
+		if (isWalking) {
+		    Vector3 rayOrigin = new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z);
             if (target != null) {transform.LookAt(target.transform); }
 			
-			RaycastHit[] hits;
-			hits = Physics.RaycastAll (car,transform.TransformDirection(Vector3.forward), 20);
-			Debug.DrawRay(car,transform.TransformDirection(Vector3.forward)*20);
+			RaycastHit[] hits = Physics.RaycastAll (rayOrigin,transform.TransformDirection(Vector3.forward), 20);
+			Debug.DrawRay(rayOrigin,transform.TransformDirection(Vector3.forward)*20);
 			for (int i = 0; i <hits.Length; i++) {
 				if(hits[i].collider.tag=="CarCollider")
 				{
@@ -53,7 +52,7 @@ public class Passenger : MonoBehaviour {
 					{
 						if(OnWalkCompleteEvent!=null){
 						OnWalkCompleteEvent(this.gameObject);}
-						starWalking=false;
+						isWalking=false;
 					}
 				}
 			}
