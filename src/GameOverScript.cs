@@ -131,11 +131,11 @@ public class GameOverScript : MonoBehaviour
 				}
 				GameOverScript.rate = 1;
 			}
-			if (PlayerPrefs.GetInt("Level") < 15)
+			if (PlayerPrefs.GetInt("Level") < GameConstants.totalLevels)
 			{
 				this.levelComplete.SetActive(true);
 			}
-			if (PlayerPrefs.GetInt("Level") == 15)
+			if (PlayerPrefs.GetInt("Level") == GameConstants.totalLevels)
 			{
 				this.levelComplete.SetActive(true);
 				this.nextButton.SetActive(false);
@@ -164,7 +164,7 @@ public class GameOverScript : MonoBehaviour
 
 	public void PurchaseSuccessfullEvent(string skuId)
 	{
-		if (skuId == "ccar_remove_ads")
+		if (skuId == GameConstants.string_Tag_For_InApp_Remove_Ads_Preference)
 		{
 			Debug.Log("StoreSuccessfullEventListener" + PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag));
 			PlayerPrefs.SetInt(GameConstants.remove_Ads_Preference_Tag, 1);
@@ -210,7 +210,7 @@ public class GameOverScript : MonoBehaviour
 		{
 			Application.LoadLevel("Truck Selection");
 		}
-		if (mhit.collider.gameObject == this.nextButton.gameObject && PlayerPrefs.GetInt("Level") < 15)
+		if (mhit.collider.gameObject == this.nextButton.gameObject && PlayerPrefs.GetInt("Level") < GameConstants.totalLevels)
 		{
 			this.loading.SetActive(true);
 			PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);

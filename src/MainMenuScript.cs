@@ -215,7 +215,7 @@ public class MainMenuScript : MonoBehaviour
     /// </summary>
     public void PurchaseSuccessfullEvent(string skuId)
     {
-        if (skuId == "ccar_remove_ads")
+        if (skuId == GameConstants.string_Tag_For_InApp_Remove_Ads_Preference)
         {
             Debug.Log("StoreSuccessfullEventListener" + PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag));
             PlayerPrefs.SetInt(GameConstants.remove_Ads_Preference_Tag, 1);
