@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class GameOverScript : MonoBehaviour
@@ -149,12 +150,12 @@ public class GameOverScript : MonoBehaviour
 		this.earningTxt.transform.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("Earning") + " $";
 		this.totalEarningTxt.transform.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("TotalEarning") + " $";
 		PlayerPrefs.Save();
-		IAPPlugin.onPurchaseSuccessfullEvent += this.StoreSuccessfullEventListener;
+		IAPPlugin.onPurchaseSuccessfullEvent += new Action<string>(this.StoreSuccessfullEventListener);
 	}
 
 	private void OnDestroy()
 	{
-		IAPPlugin.onPurchaseSuccessfullEvent -= this.StoreSuccessfullEventListener;
+		IAPPlugin.onPurchaseSuccessfullEvent -= new Action<string>(this.StoreSuccessfullEventListener);
 	}
 
 	public void IAP(string skuID)
@@ -164,7 +165,7 @@ public class GameOverScript : MonoBehaviour
 
 	public void PurchaseSuccessfullEvent(string skuId)
 	{
-		if (skuId == GameConstants.string_Tag_For_InApp_Remove_Ads_Preference)
+		if (skuId == "ccar_remove_ads")
 		{
 			Debug.Log("StoreSuccessfullEventListener" + PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag));
 			PlayerPrefs.SetInt(GameConstants.remove_Ads_Preference_Tag, 1);

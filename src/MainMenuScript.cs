@@ -215,7 +215,7 @@ public class MainMenuScript : MonoBehaviour
     /// </summary>
     public void PurchaseSuccessfullEvent(string skuId)
     {
-        if (skuId == GameConstants.string_Tag_For_InApp_Remove_Ads_Preference)
+        if (skuId == "ccar_remove_ads")
         {
             Debug.Log("StoreSuccessfullEventListener" + PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag));
             PlayerPrefs.SetInt(GameConstants.remove_Ads_Preference_Tag, 1);
