@@ -33,7 +33,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return held[button] && !wasHeld[button]; }
         public static bool GetMouseButtonUp(int button) { return !held[button] && wasHeld[button]; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !wasKeys.Contains(key); }
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
